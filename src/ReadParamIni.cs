@@ -147,7 +147,7 @@ namespace KasseModulReadParamIni
             get
             {
                 // Throws NullReferenceException if the key was absent or the file unreadable; only
-                // ProgrammName returns null instead.
+                // ProgrammName and the codes return null instead.
                 return hogaPfad.Trim();
             }
         }
@@ -220,7 +220,7 @@ namespace KasseModulReadParamIni
         {
             get
             {
-                return hogacc.Trim();
+                return hogacc;
             }
         }
     }

@@ -56,14 +56,15 @@ namespace KasseModulReadParamIni
                 else
                     filenameParam = "param.ini";
 
-                StreamReader readParam = File.OpenText(filenameParam);
-                String inputLine = null;
-
-                while ((inputLine = readParam.ReadLine()) != null)
+                using (StreamReader readParam = File.OpenText(filenameParam))
                 {
-                    readParamValues(inputLine);
+                    String inputLine = null;
+
+                    while ((inputLine = readParam.ReadLine()) != null)
+                    {
+                        readParamValues(inputLine);
+                    }
                 }
-                readParam.Close();
             }
             catch(Exception warn)
             {
